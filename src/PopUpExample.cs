@@ -40,6 +40,7 @@ public class PopUpExample : MonoBehaviour {
 				MobileNativeRateUs _rateUsObj = new MobileNativeRateUs (RateUsTitle, RateUsDetail);
 				_rateUsObj.SetAppleId (appleId);
 				_rateUsObj.SetAndroidAppUrl (apdroidAppUrl);
+				_rateUsObj.OnComplete += OnRatePopUpClose;
 				_rateUsObj.Start ();
 			}
 		}
@@ -52,6 +53,7 @@ public class PopUpExample : MonoBehaviour {
 
 	public void NativeMessegePopUp (string messegeTitle, string messegeDetail) {
 		MobileNativeMessage message = new MobileNativeMessage (messegeTitle, messegeDetail); 
+		message.OnComplete += OnMessageClose;
 	}
 
 	public void NativePreloaderPopUp (string nativePreloaderTitle, string nativePreloaderDetail) {
