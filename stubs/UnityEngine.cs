@@ -39,16 +39,11 @@ namespace UnityEngine
 
     public class GameObject : Object
     {
-        public string name;
         public string tag = "Untagged";
         internal bool kept;
         internal readonly List<Component> components = new List<Component>();
 
-        public GameObject(string name)
-        {
-            this.name = name;
-            Engine.objects.Add(this);
-        }
+        public GameObject(string name) => Engine.objects.Add(this);
 
         public bool activeSelf { get; private set; } = true;
 

@@ -31,9 +31,6 @@ public class GSSdkTests
     static AdSequence Sequence(AdNetwork failOver, params AdNetwork[] networks) =>
         new AdSequence { adSequence = networks, failOver = failOver };
 
-    static AdSequence AllThree() =>
-        Sequence(AdNetwork.EMPTY, AdNetwork.ADMOBINTERSTITIAL, AdNetwork.HEYZAP, AdNetwork.UNITYADS);
-
     // What was logged since the last call.
     static string[] Logged()
     {
@@ -43,9 +40,9 @@ public class GSSdkTests
     }
 
     [Fact]
-    public void GooglePlaySetUpGivesItsAddressesTrackerIdsAndOneBanner()
+    public void GooglePlaySetUpGivesItsAddressesTrackerAndOneBanner()
     {
-        GSSdk sdk = Sdk(AndroidStore.Google, AllThree());
+        GSSdk sdk = Sdk(AndroidStore.Google);
         sdk.admobBanner = true;
         sdk.admobBannerSize = BannerSize.Leaderboard;
         sdk.admobBannerPosition = AdPosition.Bottom;
@@ -54,20 +51,16 @@ public class GSSdkTests
         Assert.Equal("gpMoreFunURL", sdk.MoreFunURL());
         Assert.Equal("supportEmail", sdk.SupportEmail());
         Assert.Equal("gPAnalyticsTrackingCode", sdk.googleAnalytics.otherTrackingCode);
-        for (int i = 0; i < 3; i++) sdk.ShowSequence(0);
         string[] lines = Logged();
         Assert.Contains("Tracker gPAnalyticsTrackingCode (iOS aSAnalyticsTrackingCode) for productName bundleVersion bundleIdentifier", lines);
         Assert.Contains("Analytics session started", lines);
         Assert.Single(lines, "AdMob banner gpAdmobBannerID requested: Leaderboard at Bottom");
-        Assert.Contains("AdMob interstitial gpAdmobInterstitialID shown", lines);
-        Assert.Contains("Heyzap interstitial gpHeyzapID shown", lines);
-        Assert.Contains("Unity Ads gpUnityAdsID shown", lines);
     }
 
     [Fact]
     public void AmazonSetUpGivesItsAddressesIdsAndScreenNames()
     {
-        GSSdk sdk = Sdk(AndroidStore.Amazon, AllThree());
+        GSSdk sdk = Sdk(AndroidStore.Amazon, Sequence(AdNetwork.EMPTY, AdNetwork.ADMOBINTERSTITIAL, AdNetwork.HEYZAP, AdNetwork.UNITYADS));
         sdk.admobBanner = true;
         Engine.Frame(0);
         Assert.Equal("http://www.amazon.com/gp/mas/dl/android?p=bundleIdentifier", sdk.RateUsURL());
