@@ -381,10 +381,8 @@ public class GSSdk : MonoBehaviour
 
     bool ShowAdmobInterstitial()
     {
-        bool nextShowed = true;
         initializeAdmobInterstitial();
-        nextShowed = adMob.ShowInterstitial();
-        return nextShowed;
+        return adMob.ShowInterstitial();
     }
 
     void initializeHeyzap()
